@@ -104,6 +104,7 @@ public class DialogueManager : MonoBehaviour
             // send to content controller
             StartCoroutine(SendElementHeight(choiceButton.gameObject, 0.1f, true));
         }
+        CheckforScroll();
     }
 
     /// <summary>
