@@ -44,7 +44,8 @@ public class JobTests
     [Fact]
     public void StoryTurnsPagesToTheEndAndGoesBackToTheMainMenu()
     {
-        var screen = Do("wait 2", "click Story", "wait 1");
+        Assert.Contains("Transition: trigger Start", Do("wait 2", "click Story"));
+        var screen = Do("wait 1");
         Assert.Contains("Page Indicator: \"PAGE  1 / 3\"", screen);
         Assert.Contains("Previous: button (disabled)", screen);
         Assert.Contains("Page Indicator: \"PAGE  1 / 3\"", Do("click Next", "click Previous"));

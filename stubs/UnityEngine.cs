@@ -29,7 +29,7 @@ namespace UnityEngine
             Object Remap(Object o) => o != null && map.TryGetValue(o, out var m) ? m : o;
             foreach (var (from, to) in map.Where(p => p.Key is Component))
                 for (var type = from.GetType(); type != typeof(Object); type = type.BaseType)
-                    foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsNotSerialized))
+                    foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsDefined(typeof(NonSerializedAttribute))))
                     {
                         var value = field.GetValue(from);
                         field.SetValue(to, value is UnityEvent e ? e.CopyFor(Remap) : value is Object o ? Remap(o) : value);
