@@ -348,14 +348,14 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a method by name, private too, as Unity calls a script's messages, Invoke and an On Click entry.</summary>
-        public static void Call(object target, string method, params object[] args)
+        internal static void Call(object target, string method, params object[] args)
         {
             var found = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Array.ConvertAll(args, a => a.GetType()), null);
             if (found != null) Try(() => found.Invoke(target, args));
         }
 
         /// <summary>An exception from a script is written to the log and the frame goes on.</summary>
-        public static void Try(Action action)
+        internal static void Try(Action action)
         {
             try { action(); }
             catch (Exception e) { Debug.Log((e is TargetInvocationException t ? t.InnerException : e).ToString()); }
