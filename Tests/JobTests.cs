@@ -96,6 +96,7 @@ public class JobTests
         Assert.Contains("Label: \"Connect With Patreon\"", screen);
         Assert.DoesNotContain("Cancel", screen);
         Assert.Equal(0, PlayerPrefs.GetInt("subscriber", 0));
+        Assert.Contains("Label: \"Connecting...\"", Do("click Connect"));
     }
 
     [Fact]
@@ -111,7 +112,9 @@ public class JobTests
     [Fact]
     public void ColourButtonsRecolourBubblesTextAndNameTag()
     {
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         var screen = Do("wait 2", "click Chat", "wait 1", "click Colours", "click Blue Bubbles", "click White Text", "click Close", "click Colours");
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Assert.Contains("Bubble: button rgba(0.36,0.51,0.9,0.8)", screen);
         Assert.Contains("Label: \"Sample reply\" rgba(1,1,1,1)", screen);
         Assert.Contains("Answered: image rgba(0.36,0.51,0.9,1)", screen);

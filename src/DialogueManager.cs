@@ -124,6 +124,8 @@ public class DialogueManager : MonoBehaviour
         contentSizeController.elementAddRemove(elementRect.sizeDelta.y, add);
     }
     private void OnClickChoiceButton(Choice choice) {
+        // A second click before the old buttons are destroyed finds them already erased.
+        if (ChatButtonsToDestroy.Count == 0) return;
         // Buttons are cleared before advancing so old choices cannot be picked against the new
         // story state.
         eraseButtons();

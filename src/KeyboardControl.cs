@@ -14,6 +14,6 @@ public class KeyboardControl : MonoBehaviour
     void ResetResolution()
     {
         Screen.fullScreen = !Screen.fullScreen;
-        Screen.SetResolution(650, 1080, false);
+        Screen.SetResolution(650, 1080, Screen.fullScreen);
     }
 }

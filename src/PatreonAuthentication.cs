@@ -41,6 +41,7 @@ public class PatreonAuthentication : MonoBehaviour
         backButtonObj.SetActive(true);
         cancelButtonObj.SetActive(false);
         cancelButton.interactable = true;
+        connectButton.interactable = true;
     }
 
     public void StartConnecting()

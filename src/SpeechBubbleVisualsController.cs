@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
+using System.Globalization;
 
 
 /// <summary>
@@ -31,9 +32,8 @@ public class SpeechBubbleVisualsController : MonoBehaviour
     public void AssignObjects(string objectType, GameObject assignedObject) {
         Debug.Log("object Type = " + objectType);
         if (objectType == "bubbleButton") {
-            // Components are found only the first time, so a later object of the same type only
-            // gets recoloured.
-            if (speechBubbleButton == null)
+            // Components are found again whenever another object of the same type registers.
+            if (speechBubbleButton == null || speechBubbleButton.gameObject != assignedObject)
             {
                 speechBubbleButton = assignedObject.GetComponent<UnityEngine.UI.Button>();
                 buttonText = assignedObject.GetComponentInChildren<TextMeshProUGUI>();
@@ -54,7 +54,7 @@ public class SpeechBubbleVisualsController : MonoBehaviour
 
         }
         else if (objectType == "answeredPanel") {
-            if (answeredPanelImage == null)
+            if (answeredPanelImage == null || answeredPanelImage.gameObject != assignedObject)
             {
                 answeredPanelImage = assignedObject.GetComponent<UnityEngine.UI.Image>();
                 answeredText = assignedObject.GetComponentInChildren<TextMeshProUGUI>();
@@ -70,12 +70,10 @@ public class SpeechBubbleVisualsController : MonoBehaviour
     /// </summary>
     public void SetBubbleColor(string stringColor) {
         string[] stringArray = stringColor.Split(char.Parse(","));
-        // float.Parse follows the current culture, so a comma decimal separator changes the
-        // parsing.
-        float R = float.Parse(stringArray[0]);
-        float G = float.Parse(stringArray[1]);
-        float B = float.Parse(stringArray[2]);
-        float A = float.Parse(stringArray[3]);
+        float R = float.Parse(stringArray[0], CultureInfo.InvariantCulture);
+        float G = float.Parse(stringArray[1], CultureInfo.InvariantCulture);
+        float B = float.Parse(stringArray[2], CultureInfo.InvariantCulture);
+        float A = float.Parse(stringArray[3], CultureInfo.InvariantCulture);
 
         Color newColor = new Color(R, G, B, A);
         // Only stores the colour; it appears on objects at their next AssignObjects call.
@@ -93,10 +91,10 @@ public class SpeechBubbleVisualsController : MonoBehaviour
         string[] stringArray = stringColor.Split(',');
 
         // parse strings to floats
-        float R = float.Parse(stringArray[0]);
-        float G = float.Parse(stringArray[1]);
-        float B = float.Parse(stringArray[2]);
-        float A = float.Parse(stringArray[3]);
+        float R = float.Parse(stringArray[0], CultureInfo.InvariantCulture);
+        float G = float.Parse(stringArray[1], CultureInfo.InvariantCulture);
+        float B = float.Parse(stringArray[2], CultureInfo.InvariantCulture);
+        float A = float.Parse(stringArray[3], CultureInfo.InvariantCulture);
 
         // create Color using floats
         Color newColor = new Color(R, G, B, A);
