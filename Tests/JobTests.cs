@@ -112,9 +112,10 @@ public class JobTests
     [Fact]
     public void ColourButtonsRecolourBubblesTextAndNameTag()
     {
+        var culture = CultureInfo.CurrentCulture;
         CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         var screen = Do("wait 2", "click Chat", "wait 1", "click Colours", "click Blue Bubbles", "click White Text", "click Close", "click Colours");
-        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        CultureInfo.CurrentCulture = culture;
         Assert.Contains("Bubble: button rgba(0.36,0.51,0.9,0.8)", screen);
         Assert.Contains("Label: \"Sample reply\" rgba(1,1,1,1)", screen);
         Assert.Contains("Answered: image rgba(0.36,0.51,0.9,1)", screen);
