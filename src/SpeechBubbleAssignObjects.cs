@@ -26,7 +26,7 @@ public class SpeechBubbleAssignObjects : MonoBehaviour
 
         // assigns fields after that null.
         if (controllerObject != null) {
-            speechBubbleController.AssignObjects(objectType, gameObject.gameObject);
+            speechBubbleController.AssignObjects(objectType, gameObject);
         }
     }
     /// <summary>
@@ -43,7 +43,7 @@ public class SpeechBubbleAssignObjects : MonoBehaviour
 
         // assigns fields after that null.
         if (controllerObject != null) {
-            speechBubbleController.AssignObjects(objectType, gameObject.gameObject);
+            speechBubbleController.AssignObjects(objectType, gameObject);
         }
     }
 }

@@ -11,7 +11,7 @@ public class SpeechBubbleVisualsController : MonoBehaviour
 {
     [Header("Response Button")]
     [SerializeField] private GameObject bubbleButtonObject;
-    [SerializeField] private UnityEngine.UI.Button speechBubbleButton;
+    [SerializeField] private Button speechBubbleButton;
     [SerializeField] private Color newBubbleColor;
     [SerializeField] private TextMeshProUGUI buttonText;
 
@@ -35,28 +35,28 @@ public class SpeechBubbleVisualsController : MonoBehaviour
             // Components are found again whenever another object of the same type registers.
             if (speechBubbleButton == null || speechBubbleButton.gameObject != assignedObject)
             {
-                speechBubbleButton = assignedObject.GetComponent<UnityEngine.UI.Button>();
+                speechBubbleButton = assignedObject.GetComponent<Button>();
                 buttonText = assignedObject.GetComponentInChildren<TextMeshProUGUI>();
             }
 
             buttonText.color = newTextColor;
 
-            ColorBlock ColorBlock = speechBubbleButton.colors;
-            ColorBlock.highlightedColor = newBubbleColor;
-            ColorBlock.pressedColor = newBubbleColor;
-            ColorBlock.selectedColor = newBubbleColor;
+            ColorBlock colorBlock = speechBubbleButton.colors;
+            colorBlock.highlightedColor = newBubbleColor;
+            colorBlock.pressedColor = newBubbleColor;
+            colorBlock.selectedColor = newBubbleColor;
             // The normal state uses the bubble colour at 80% alpha; other states use it at full
             // alpha.
             Color newNormalColor = new Color(newBubbleColor.r, newBubbleColor.g, newBubbleColor.b, (80 / 100f));
-            ColorBlock.normalColor = newNormalColor;
+            colorBlock.normalColor = newNormalColor;
 
-            speechBubbleButton.colors = ColorBlock;
+            speechBubbleButton.colors = colorBlock;
 
         }
         else if (objectType == "answeredPanel") {
             if (answeredPanelImage == null || answeredPanelImage.gameObject != assignedObject)
             {
-                answeredPanelImage = assignedObject.GetComponent<UnityEngine.UI.Image>();
+                answeredPanelImage = assignedObject.GetComponent<Image>();
                 answeredText = assignedObject.GetComponentInChildren<TextMeshProUGUI>();
             }
 
@@ -69,7 +69,7 @@ public class SpeechBubbleVisualsController : MonoBehaviour
     /// Expects "r,g,b,a" with values from 0 to 1; fewer parts or non-numbers throw.
     /// </summary>
     public void SetBubbleColor(string stringColor) {
-        string[] stringArray = stringColor.Split(char.Parse(","));
+        string[] stringArray = stringColor.Split(',');
         float R = float.Parse(stringArray[0], CultureInfo.InvariantCulture);
         float G = float.Parse(stringArray[1], CultureInfo.InvariantCulture);
         float B = float.Parse(stringArray[2], CultureInfo.InvariantCulture);

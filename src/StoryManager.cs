@@ -31,7 +31,7 @@ public class StoryManager : MonoBehaviour
         pagesTotal = allStoryPages.Count;
         StoryContentFill(currentPageNumber);
 
-        endStoryButton.GetComponentInChildren<TMPro.TextMeshProUGUI>().text = "END OF PART " + chapterNumber.ToString();
+        endStoryButton.GetComponentInChildren<TextMeshProUGUI>().text = "END OF PART " + chapterNumber.ToString();
 
     }
 
