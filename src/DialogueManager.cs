@@ -54,11 +54,11 @@ public class DialogueManager : MonoBehaviour
 
         // Only logs "name:" tags; the speaker shown below is always the first tag, whatever it
         // holds.
-        foreach (string currentTags in tags)
+        foreach (string currentTag in tags)
         {
-            if (currentTags.Contains("name:"))
+            if (currentTag.Contains("name:"))
             {
-                Debug.Log(currentTags);
+                Debug.Log(currentTag);
             }
 
         }

@@ -1,10 +1,10 @@
 using UnityEngine;
 
+/// <summary>
+/// Sends this object to the scene's speech bubble controller so its colours get applied.
+/// </summary>
 public class SpeechBubbleAssignObjects : MonoBehaviour
 {
-    /// <summary>
-    /// Sends this object to the scene's speech bubble controller so its colours get applied.
-    /// </summary>
     [SerializeField] private GameObject controllerObject;
     [SerializeField] private SpeechBubbleVisualsController speechBubbleController;
     /// <summary>
