@@ -1,5 +1,5 @@
-// The start: does Unity's part for the scripts of src/ and no more. It builds the scenes (Scenes.cs), runs
-// frames, takes the user's commands from standard input, one a line, and prints what the screen shows.
+// The console host: does Unity's part for the scripts of src/ and no more. It builds the scenes (Scenes.cs),
+// runs frames, takes the user's commands from standard input, one a line, and prints what the screen shows.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

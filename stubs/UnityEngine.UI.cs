@@ -1,5 +1,5 @@
 // Stand-in for Unity's UI (namespaces UnityEngine.UI and UnityEngine.Events) and TextMeshPro (namespace TMPro):
-// only the members that src/ and the start call. Nothing is drawn; the host prints what these hold.
+// only the members that src/ and the host call. Nothing is drawn; the host prints what these hold.
 using System;
 using System.Collections.Generic;
 using System.Linq;

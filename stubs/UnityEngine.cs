@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (namespaces UnityEngine and UnityEngine.SceneManagement): only the members
-// that src/ and the start call. It runs the scripts' life cycle, coroutines, Invoke and scenes in frames that
+// that src/ and the host call. It runs the scripts' life cycle, coroutines, Invoke and scenes in frames that
 // the host steps (EngineLoop, the stand-in's own); it renders nothing.
 using System;
 using System.Collections;

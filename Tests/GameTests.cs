@@ -1,13 +1,13 @@
-// One test a job, each through the scenes as the start builds them and its input commands, then the error
-// paths that the scripts have. One class, so the tests share the engine one at a time.
+// A test for each part of the game, each through the scenes as the host builds them and its input commands,
+// then the error paths that the scripts have. One class, so the tests share the engine one at a time.
 using System.Globalization;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-public class JobTests
+public class GameTests
 {
-    public JobTests()
+    public GameTests()
     {
         PlayerPrefs.SetInt("subscriber", 0);
         Host.Start();
